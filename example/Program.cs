@@ -1,5 +1,4 @@
-// Does Unity's part: builds the FlappySydano scene in code and turns one frame per typed line,
-// holding the keys the line names (space, escape); a blank line holds none.
+// Does Unity's part: builds the scene and turns a frame per typed line, holding its keys.
 using UnityEngine;
 
 public static class Program
@@ -8,55 +7,47 @@ public static class Program
     {
         Application.loader = Load;
         Application.LoadLevel("FlappySydano");
-        for (string line; !Application.quit && (line = System.Console.ReadLine()) != null;)
-        {
+        for (string line; !Application.quit && (line = System.Console.ReadLine()) != null; Object.Frame())
             Input.keys = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
-            Object.Frame();
-        }
     }
 
     public static void Load(string level)
     {
-        var sydano = Box(new Vector3(-5, 0, 0), 1, 1);
+        var sydano = Box<SydanoController>(-5, 0, 1, 1);
         sydano.tag = "Player";
         sydano.AddComponent<Rigidbody2D>().gravityScale = 0;
-        sydano.AddComponent<AudioSource>();
-        sydano.AddComponent<SydanoController>();
         var master = new GameObject().AddComponent<GameMaster>();
         master.titlePage = new GameObject().transform;
         master.groundTile = new Transform { prefab = at =>
         {
-            var tile = Box(at, 1, 1);
+            var tile = Box<SydanoCollide>(at.x, at.y, 1, 1);
             tile.AddComponent<GroundMovement>().ground = tile.transform;
-            tile.AddComponent<SydanoCollide>();
-            tile.AddComponent<AudioSource>();
             return tile;
         } };
         master.obstacle = new Transform { prefab = at =>
         {
-            Part<SydanoCollide>(at + new Vector3(0, 10.5f, 0), 12);
-            Part<SydanoCollide>(at + new Vector3(0, -5.5f, 0), 12);
-            return Part<PipePickup>(at + new Vector3(0, 2.5f, 0), 4);
+            Part<SydanoCollide>(at.x, at.y + 10.5f, 12);
+            Part<SydanoCollide>(at.x, at.y - 5.5f, 12);
+            return Part<PipePickup>(at.x, at.y + 2.5f, 4);
         } };
         new GameObject().AddComponent<HighScore>();
-        Box(new Vector3(-16, 0, 0), 1, 40).AddComponent<destroyScript>();
+        Box<destroyScript>(-16, 0, 1, 40);
     }
 
-    static GameObject Box(Vector3 at, float width, float height)
+    static GameObject Box<T>(float x, float y, float width, float height) where T : MonoBehaviour, new()
     {
         var box = new GameObject();
-        box.transform.position = at;
+        box.transform.position = new Vector3(x, y, 0);
         box.AddComponent<Collider2D>().size = new Vector2(width, height);
+        box.AddComponent<AudioSource>();
+        box.AddComponent<T>();
         return box;
     }
 
-    // One part of an obstacle: a pipe (SydanoCollide) or the gap (PipePickup).
-    static GameObject Part<T>(Vector3 at, float height) where T : MonoBehaviour, new()
+    static GameObject Part<T>(float x, float y, float height) where T : MonoBehaviour, new()
     {
-        var part = Box(at, 2, height);
+        var part = Box<T>(x, y, 2, height);
         part.AddComponent<PipeController>().pipes = part.transform;
-        part.AddComponent<T>();
-        part.AddComponent<AudioSource>();
         return part;
     }
 }
