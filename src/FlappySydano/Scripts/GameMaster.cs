@@ -34,8 +34,6 @@ public class GameMaster : MonoBehaviour
     // Update is called once per frame
     public  void Update()
     {
-		bool gameOverCheck = true;
-
         if (!gameOver)
         {
             groundRespawnTimer += 1;
@@ -54,16 +52,14 @@ public class GameMaster : MonoBehaviour
         }
 
 
-        if (gameOver == gameOverCheck)
+        if (gameOver)
             StartCoroutine(restartGame());
 
 
         // random spawn height for the obstacles
         obstacleHeight = Random.Range(-7.4f, +2.5f);
 
-		bool isPlayingValidate = true;
-
-        if (isPlaying == isPlayingValidate)
+        if (isPlaying)
         {
             obstacleRespawnTimer += 1;
             if (obstacleRespawnTimer >= 50)

@@ -7,9 +7,7 @@ public class SydanoCollide : MonoBehaviour
     public void OnTriggerEnter2D(Collider2D hitInfo)
     {
 
-		bool isGameOver = true;
-
-        if (GameMaster.gameOver == isGameOver)
+        if (GameMaster.gameOver)
             return;
         if (hitInfo.tag == "Player")
         {

@@ -14,9 +14,7 @@ public class SydanoController : MonoBehaviour
     // Update is called once per frame
     public  void Update()
     {
-		bool isPlayingCheck = true;
-
-		if (GameMaster.isPlaying == isPlayingCheck)
+		if (GameMaster.isPlaying)
         {
             rigidbody2D.gravityScale = 4;
 
