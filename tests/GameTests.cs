@@ -1,14 +1,14 @@
-// The jobs, two of a flow a test, played through Program.Main's scene and frames.
+// The game, played through Program.Main's scene and frames.
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
     StringWriter screen = new();
 
-    public JobTests()
+    public GameTests()
     {
         GameMaster.isPlaying = GameMaster.gameOver = false;
         HighScore.topScore = 0;
